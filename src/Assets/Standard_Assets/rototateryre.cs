@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class rototateryre : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        transform.Rotate(Vector3.right * Time.deltaTime*500);
+    }
+}
