@@ -63,6 +63,11 @@ namespace UnityEngine
             return component;
         }
 
+        internal static T[] Live<T>() where T : Component
+        {
+            return all.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+        }
+
         public static GameObject Find(string name)
         {
             return all.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
@@ -236,14 +241,9 @@ namespace UnityEngine
         static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
         public Vector3 size = new Vector3(1, 1, 1);
 
-        internal static BoxCollider[] Live()
-        {
-            return GameObject.all.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider>()).ToArray();
-        }
-
         internal static void Contacts()
         {
-            BoxCollider[] live = Live();
+            BoxCollider[] live = GameObject.Live<BoxCollider>();
             foreach (BoxCollider trigger in live.Where(b => b.isTrigger))
                 foreach (BoxCollider other in live.Where(b => !b.isTrigger))
                 {
@@ -275,7 +275,7 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             float nearest = float.MaxValue;
-            foreach (BoxCollider box in BoxCollider.Live().Where(b => !b.isTrigger))
+            foreach (BoxCollider box in GameObject.Live<BoxCollider>().Where(b => !b.isTrigger))
             {
                 Vector3 low = box.transform.position - box.size * 0.5f, high = low + box.size;
                 float enter = 0, leave = float.MaxValue;
@@ -403,7 +403,7 @@ namespace UnityEngine
         {
             Time.deltaTime = step * Time.timeScale;
             Time.timeSinceLevelLoad += Time.deltaTime;
-            MonoBehaviour[] live = GameObject.all.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
+            MonoBehaviour[] live = GameObject.Live<MonoBehaviour>();
             foreach (MonoBehaviour behaviour in live.Where(b => b.enabled && !b.started))
             {
                 behaviour.started = true;
