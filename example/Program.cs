@@ -153,7 +153,7 @@ public static class Program
         foreach (GameObject vehicle in new[] { game.Player1, game.Player2 })
         {
             vehicle.AddComponent<Gameoverlevel7>();
-            for (int i = 1; i < 3; i++) Make("tyre" + i, vehicle).AddComponent<rototateryre>();
+            for (int i = 1; i < 3; i++) Make("tyre" + i, vehicle).AddComponent<RotateTyre>();
         }
         game.dilogbox = Slide("dilogbox", 15.55f, 0);
         game.Gameovertext = Make("Gameovertext", game.dilogbox, false, true);

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class rototateryre : MonoBehaviour {
+public class RotateTyre : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
