@@ -40,10 +40,10 @@ public class collidewithplayer : MonoBehaviour {
         
         siren.GetComponent<AudioSource>().Play();
         yield return new WaitForSeconds(0.1f);
-        StartCoroutine(loadbloodpslash());
+        StartCoroutine(loadbloodsplash());
     }
 
-    IEnumerator loadbloodpslash()
+    IEnumerator loadbloodsplash()
     {
 
         alerttext.SetActive(true);
