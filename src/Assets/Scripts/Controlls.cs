@@ -100,8 +100,7 @@ public class Controlls : MonoBehaviour {
         if ( GameManager.Instance.gamelevel <= PlayerPrefs.GetInt ("gamelevel",1) )
         {
             GameManager.Instance.gamelevel++;
-            int temp = GameManager.Instance.gamelevel;
-            if ( ( PlayerPrefs.GetInt ("gamelevel",1) ) < temp  )
+            if ( ( PlayerPrefs.GetInt ("gamelevel",1) ) < GameManager.Instance.gamelevel  )
             {
                 PlayerPrefs.SetInt ("gamelevel",PlayerPrefs.GetInt ("gamelevel",1)+1);
             }

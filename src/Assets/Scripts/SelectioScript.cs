@@ -19,13 +19,11 @@ public class SelectioScript : MonoBehaviour {
             
                 if (i <= PlayerPrefs.GetInt("gamelevel", 1))
                 {
-                    string temp = track + i;
-                    GameObject.Find(temp).SetActive(false);
+                    GameObject.Find(track + i).SetActive(false);
                 }
                 else
                 {
-                    string temp = track + i;
-                    GameObject.Find(temp).SetActive(true);
+                    GameObject.Find(track + i).SetActive(true);
                 }
             
         }
