@@ -106,7 +106,6 @@ public class Controlls : MonoBehaviour {
             }
         }
         tk2dcam1.SetActive(false);
-        player1.SetActive(false);
         AdsHandler.Instance.ShowChartboost();
     }
     
@@ -211,7 +210,6 @@ public class Controlls : MonoBehaviour {
         Time.timeScale = 1.0f;
         AudioListener.pause = false;
         Player.GetComponent<FPSInputControllerMobile>().enabled = true;
-        AudioListener.pause = false;
         Application.LoadLevel(Application.loadedLevel); 
     }
     IEnumerator shownotification(GameObject gamobject)

@@ -23,7 +23,6 @@ public class Gameoverlevel7 : MonoBehaviour {
             other.gameObject.transform.parent.LookAt ( gameObject.transform );
             other.gameObject.transform.parent.eulerAngles = new Vector2 (0,other.gameObject.transform.parent.transform.position.y );
             GameManager.Instance.stop = false;
-             GameManager.Instance.stop = false;
              GameManager.Instance.gameover = true;
         }
     }
