@@ -5,14 +5,14 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// One short test a job of shared/DESIGN.md, then the rules they rest on; each drives the example's scenes
+// One short test for each part of the game, then the rules they rest on; each drives the example's scenes
 // and commands, from a fresh PLAYERPREFS file and a fresh GameManager.
-public class JobTests
+public class GameTests
 {
     StringWriter log = new StringWriter();
     string prefs = Path.GetTempFileName();
 
-    public JobTests()
+    public GameTests()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS", prefs);
         typeof(GameManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
